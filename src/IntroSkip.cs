@@ -1,0 +1,21 @@
+using UnityEngine;
+
+/// <summary>
+/// Has no behaviour; attaching it changes nothing.
+/// </summary>
+public class IntroSkip : MonoBehaviour
+{
+
+    // Start is called before the first frame update
+    void Start()
+    {
+
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+
+    }
+
+}

@@ -1,0 +1,31 @@
+using UnityEngine;
+
+/// <summary>
+/// Fills this slot once score reaches 4; the sprite is never reset afterwards.
+/// </summary>
+public class PickUpGui4 : MonoBehaviour
+{
+    public Sprite antimatter;
+
+    private int pickup;
+    
+    public GameObject ship;
+
+    // Start is called before the first frame update
+    void Start()
+    {
+        ship = GameObject.Find("GameController");
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        pickup = ship.GetComponent<GameController>().score;
+        if(pickup == 4)
+        {
+            GetComponent<SpriteRenderer>().sprite = antimatter;
+        }
+        
+
+    }
+}
