@@ -62,11 +62,11 @@ public class GameController : MonoBehaviour
             StartCoroutine(Transitor());
             
         }
-        else if (health == 0)
+        else if (health == 0 && player != null)
         {
             Cursor.visible = false;
-            // Also runs every frame while health is 0; after Destroy the player reference compares
-            // as null and later frames would fail here.
+            // Runs once: after Destroy the player reference compares as null, so later frames
+            // skip this branch.
             GameObject killPlayer = Instantiate(instantiator, player.transform.position, player.transform.rotation);
             Destroy(player);
             StartCoroutine(Transitor2());

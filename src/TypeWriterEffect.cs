@@ -363,11 +363,9 @@ public class TypeWriterEffect : MonoBehaviour
             nextplease = 12;
         }
 
-        // This compares against fullText3's length and starts ThreeToFour, which sets nextplease
-        // to 5.
-        if (i == fullText3.Length)
+        if (i == fullText7.Length)
         {
-            StartCoroutine(ThreeToFour());
+            StartCoroutine(SevenToEight());
         }
     }
     IEnumerator ShowText8()
@@ -382,8 +380,7 @@ public class TypeWriterEffect : MonoBehaviour
             nextplease = 14;
         }
 
-        // This compares against fullText3's length rather than fullText8's.
-        if (i == fullText3.Length)
+        if (i == fullText8.Length)
         {
             StartCoroutine(EndCanvas());
         }

@@ -384,11 +384,9 @@ public class TypeWriterEffect2 : MonoBehaviour
             nextplease = 12;
         }
 
-        // This compares against fullText3's length and starts ThreeToFour, which sets nextplease
-        // to 5.
-        if (i == fullText3.Length)
+        if (i == fullText7.Length)
         {
-            StartCoroutine(ThreeToFour());
+            StartCoroutine(EndCanvas());
         }
     }
     IEnumerator ShowText8()
@@ -403,7 +401,7 @@ public class TypeWriterEffect2 : MonoBehaviour
             nextplease = 14;
         }
 
-        if (i == fullText3.Length)
+        if (i == fullText8.Length)
         {
             StartCoroutine(EndCanvas());
         }
