@@ -88,11 +88,7 @@ namespace UnityEngine
 
             foreach (MonoBehaviour behaviour in Behaviours())
             {
-                if (!behaviour.started && behaviour.enabled && behaviour.gameObject.activeInHierarchy)
-                {
-                    behaviour.started = true;
-                    Call(behaviour, "Start");
-                }
+                Begin(behaviour);
             }
             MouseEvents();
             foreach (MonoBehaviour behaviour in Behaviours().Where(Running))
@@ -150,11 +146,25 @@ namespace UnityEngine
         static bool Running(MonoBehaviour behaviour) =>
             behaviour.started && behaviour.enabled && behaviour.gameObject.activeInHierarchy;
 
-        /// <summary>Calls a method found by name, private or public, on each enabled script of the object.</summary>
+        /// <summary>Start, once, for a script that is enabled and active.</summary>
+        static void Begin(MonoBehaviour behaviour)
+        {
+            if (!behaviour.started && behaviour.enabled && behaviour.gameObject.activeInHierarchy)
+            {
+                behaviour.started = true;
+                Call(behaviour, "Start");
+            }
+        }
+
+        /// <summary>
+        /// Calls a method found by name, private or public, on each enabled script of the object; a
+        /// script that has not had its Start gets it first.
+        /// </summary>
         internal static void Send(GameObject go, string methodName, params object[] args)
         {
             foreach (MonoBehaviour behaviour in go.components.OfType<MonoBehaviour>().Where(b => b.enabled).ToList())
             {
+                Begin(behaviour);
                 Call(behaviour, methodName, args);
             }
         }

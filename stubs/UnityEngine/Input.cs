@@ -11,7 +11,7 @@ namespace UnityEngine
         static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
         static Vector2 mouseMove;
 
-        public static Vector3 mousePosition { get; private set; } = new Vector3(400, 300, 0);
+        public static Vector3 mousePosition { get; private set; }
 
         public static bool GetButton(string buttonName) => held.Contains(buttonName);
 
@@ -48,8 +48,10 @@ namespace UnityEngine
             mousePosition = new Vector3(x, y, 0);
         }
 
+        /// <summary>Nothing held, no axis set, the cursor at the middle of the screen.</summary>
         internal static void Clear()
         {
+            mousePosition = new Vector3(400, 300, 0);
             held.Clear();
             axes.Clear();
             down.Clear();
