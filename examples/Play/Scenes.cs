@@ -160,7 +160,7 @@ public static class Scenes
         PlayerController pilot = player.AddComponent<PlayerController>();
         pilot.animator = player.AddComponent<Animator>();
         pilot.speed = 0.3f;
-        pilot.repelSpeed = 3;
+        pilot.repelSpeed = 10;
         pilot.recoveryTime = 1;
         pilot.distance = 0.5f;
         pilot.bulletShot = stickShot.transform;
