@@ -12,7 +12,7 @@ namespace UnityEngine
     {
         public Vector3 velocity;
         public float drag;
-        public float mass = 1f;
+        internal float mass = 1f;
 
         public Vector3 position { get => transform.position; set => transform.position = value; }
         public Quaternion rotation { get => transform.rotation; set => transform.rotation = value; }
@@ -51,9 +51,9 @@ namespace UnityEngine
 
     public class Camera : Behaviour
     {
-        public float fieldOfView = 60f;
-        public int pixelWidth = 800;
-        public int pixelHeight = 600;
+        internal float fieldOfView = 60f;
+        internal int pixelWidth = 800;
+        internal int pixelHeight = 600;
 
         /// <summary>The active camera tagged MainCamera.</summary>
         public static Camera main => GameObject.FindWithTag("MainCamera")?.GetComponent<Camera>();

@@ -25,12 +25,12 @@ namespace UnityEngine
         public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
 
         public static Vector3 zero => new Vector3(0, 0, 0);
-        public static Vector3 up => new Vector3(0, 1, 0);
+        internal static Vector3 up => new Vector3(0, 1, 0);
 
         internal Num.Vector3 N => new Num.Vector3(x, y, z);
         internal static Vector3 From(Num.Vector3 v) => new Vector3(v.X, v.Y, v.Z);
 
-        public float magnitude => N.Length();
+        internal float magnitude => N.Length();
         public Vector3 normalized => magnitude > 1e-5f ? this / magnitude : zero;
 
         public static float Distance(Vector3 a, Vector3 b) => (a - b).magnitude;
@@ -59,7 +59,7 @@ namespace UnityEngine
 
         Num.Quaternion N => new Num.Quaternion(x, y, z, w);
 
-        public static Quaternion identity => new Quaternion(Num.Quaternion.Identity);
+        internal static Quaternion identity => new Quaternion(Num.Quaternion.Identity);
 
         public static Quaternion Euler(float x, float y, float z) =>
             new Quaternion(Num.Quaternion.CreateFromYawPitchRoll(y * Mathf.Deg2Rad, x * Mathf.Deg2Rad, z * Mathf.Deg2Rad));
@@ -127,7 +127,8 @@ namespace UnityEngine
 
     public struct Ray
     {
-        public Vector3 origin, direction;
+        internal Vector3 origin;
+        public Vector3 direction;
 
         public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; this.direction = direction.normalized; }
     }
@@ -141,7 +142,7 @@ namespace UnityEngine
 
     public static class Mathf
     {
-        public const float Deg2Rad = MathF.PI / 180f;
+        internal const float Deg2Rad = MathF.PI / 180f;
         public const float Rad2Deg = 180f / MathF.PI;
 
         public static float Clamp(float value, float min, float max) => value < min ? min : value > max ? max : value;

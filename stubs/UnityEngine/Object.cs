@@ -69,7 +69,7 @@ namespace UnityEngine
         internal bool destroyed;
 
         public string tag = "Untagged";
-        public bool activeSelf { get; private set; } = true;
+        internal bool activeSelf { get; private set; } = true;
         public Transform transform { get; }
 
         public GameObject(string name)
