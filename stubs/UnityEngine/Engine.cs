@@ -26,7 +26,7 @@ namespace UnityEngine
         static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
         static readonly List<GameObject> objects = new List<GameObject>();
         static readonly List<Routine> routines = new List<Routine>();
-        static readonly Dictionary<GameObject, double> doomedLater = new Dictionary<GameObject, double>();
+        static readonly Dictionary<GameObject, double> doomed = new Dictionary<GameObject, double>();
         static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
         static HashSet<(Collider, Collider)> overlaps = new HashSet<(Collider, Collider)>();
         static Collider hovered;
@@ -115,7 +115,7 @@ namespace UnityEngine
             }
             objects.Clear();
             routines.Clear();
-            doomedLater.Clear();
+            doomed.Clear();
             overlaps.Clear();
             hovered = null;
             Scene = sceneName;
@@ -323,17 +323,17 @@ namespace UnityEngine
         internal static void Destroy(GameObject go, float delay)
         {
             double at = Now + delay;
-            if (!doomedLater.TryGetValue(go, out double due) || at < due)
+            if (!doomed.TryGetValue(go, out double due) || at < due)
             {
-                doomedLater[go] = at;
+                doomed[go] = at;
             }
         }
 
         static void DestroyDoomed()
         {
-            foreach (GameObject go in doomedLater.Where(pair => pair.Value <= Now + 1e-6).Select(pair => pair.Key).ToList())
+            foreach (GameObject go in doomed.Where(pair => pair.Value <= Now + 1e-6).Select(pair => pair.Key).ToList())
             {
-                doomedLater.Remove(go);
+                doomed.Remove(go);
                 Kill(go);
             }
         }
