@@ -31,9 +31,12 @@ namespace UnityEngine
         {
             if (obj != null)
             {
-                Engine.Destroy(obj as GameObject ?? ((Component)obj).gameObject, t);
+                Engine.Destroy(GameObjectOf(obj), t);
             }
         }
+
+        /// <summary>The object itself if it is a game object, else the game object of the component.</summary>
+        static GameObject GameObjectOf(Object obj) => obj as GameObject ?? ((Component)obj).gameObject;
 
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object =>
             Instantiate(original, position, rotation, null);
@@ -41,7 +44,7 @@ namespace UnityEngine
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object
         {
             T copy = Instantiate(original, parent);
-            Transform transform = copy as Transform ?? (copy as GameObject)?.transform ?? ((Component)(Object)copy).transform;
+            Transform transform = GameObjectOf(copy).transform;
             transform.position = position;
             transform.rotation = rotation;
             return copy;
@@ -50,7 +53,7 @@ namespace UnityEngine
         /// <summary>Copies the original's game object into the running scene under parent, at its own local pose.</summary>
         public static T Instantiate<T>(T original, Transform parent) where T : Object
         {
-            GameObject source = original as GameObject ?? ((Component)(Object)original).gameObject;
+            GameObject source = GameObjectOf(original);
             GameObject copy = Engine.Clone(source, parent);
             if (original is GameObject)
             {
