@@ -1,7 +1,8 @@
 // Stand-in for the Unity engine: the scene registry and the frame loop, which the host
 // (examples/Play) drives. A frame is 1/60 s of game time: physics ticks every 0.02 s (FixedUpdate,
-// then bodies move, then triggers), Start, the mouse's enter and exit, Update, coroutines, deferred
-// Destroys, then a requested scene load. A script's exception is printed and the frame goes on.
+// then bodies move, then trigger enter and exit), Start, the mouse's enter and exit, Update,
+// coroutines, deferred Destroys, then a requested scene load. A script's exception is printed and
+// the frame goes on.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -224,15 +225,23 @@ namespace UnityEngine
                     }
                 }
             }
+            var exited = overlaps.Where(pair => !current.Contains(pair)
+                && colliders.Contains(pair.Item1) && colliders.Contains(pair.Item2)).ToList();
             overlaps = current;
             foreach ((Collider a, Collider b) in entered)
             {
                 Send(a.gameObject, "OnTriggerEnter", b);
                 Send(b.gameObject, "OnTriggerEnter", a);
             }
+            foreach ((Collider a, Collider b) in exited)
+            {
+                Send(a.gameObject, "OnTriggerExit", b);
+                Send(b.gameObject, "OnTriggerExit", a);
+            }
         }
 
-        /// <summary>The nearest collider under the cursor's ray gets OnMouseEnter, and OnMouseExit when it no longer is.</summary>
+        /// <summary>The nearest collider under the cursor's ray, which does not start inside it, gets OnMouseEnter,
+        /// and OnMouseExit when it no longer is.</summary>
         static void MouseEvents()
         {
             Camera camera = Camera.main;
@@ -246,7 +255,8 @@ namespace UnityEngine
                     Vector3 toCentre = collider.transform.position - ray.origin;
                     float along = Vector3.Dot(toCentre, ray.direction);
                     float apart = Vector3.Dot(toCentre, toCentre) - along * along;
-                    if (along >= 0 && apart < collider.radius * collider.radius && along < nearest)
+                    bool outside = Vector3.Dot(toCentre, toCentre) >= collider.radius * collider.radius;
+                    if (outside && along >= 0 && apart < collider.radius * collider.radius && along < nearest)
                     {
                         nearest = along;
                         hit = collider;
