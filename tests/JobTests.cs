@@ -81,7 +81,7 @@ public class JobTests
         Start("Level1", Briefing + "\naxis xMove 1\nwait 1");
         Assert.True(Player.position.x > 1.5f);
         Assert.Equal(0f, Player.position.z, 2);
-        Assert.InRange(Player.rotation.eulerAngles.y, 85f, 95f);
+        Assert.True(Player.up.x > 0.99f);
         Assert.Equal(1f, Get<Animator>("Player").GetFloat("Speed"));
         Assert.Equal(Player.position.x, Find("Main Camera").transform.position.x, 2);
         Assert.False(Get<PlayerBehaviour>("Player").enabled);
@@ -115,6 +115,17 @@ public class JobTests
     }
 
     [Fact]
+    public void AStickShotThatLeavesTheBoundaryIsGoneBeforeItsTimer()
+    {
+        Start("Level1", Briefing);
+        Player.position = new Vector3(19, 0, 0);
+        Play("axis xShoot 1\nwait 0.1\naxis xShoot 0\nwait 0.5");
+        Assert.Equal(1, Count("StickShot"));
+        Play("wait 0.8");
+        Assert.Equal(0, Count("StickShot"));
+    }
+
+    [Fact]
     public void TheFighterClosesInCirclesAndFires()
     {
         Start("Level1", Briefing);
@@ -122,6 +133,7 @@ public class JobTests
         Play("wait 2");
         Assert.InRange(Vector3.Distance(Find("Fighter").transform.position, Player.position), 3.5f, 4.5f);
         Assert.NotEqual(-12f, Find("Fighter").transform.position.x, 1);
+        Assert.Equal(90f, Find("Fighter").transform.rotation.eulerAngles.x, 1);
         Assert.True(Count("EnemyShot") >= 1);
     }
 

@@ -197,6 +197,7 @@ public static class Scenes
 
         EnemyControl2 fighter = Shooter<EnemyControl2>("Fighter", -12, 8, player.transform, explosion, enemyShot.transform);
         (fighter.speed, fighter.distanceToStop, fighter.distanceToKeep) = (2, 8, 4);
+        fighter.gameObject.AddComponent<FaceNorth>().camera = camera.transform;
         EnemyControlYellow1 rammer = Shooter<EnemyControlYellow1>("Rammer", 0, -12, player.transform, explosion, enemyShot.transform);
         (rammer.speed, rammer.distanceToKeep, rammer.distanceToShoot) = (3, 6, 3);
         Shooter<TurretControl>("Turret", -6, 0, player.transform, explosion, enemyShot.transform).distanceToKeep = 4;
@@ -209,6 +210,9 @@ public static class Scenes
         (contact.playerToDestroy, contact.instantiator) = (player, explosion);
 
         Solid(Make("Obstacle", 4, -4, sprite: "asteroid", tag: "Obstacle"), 1);
+        GameObject boundary = Make("Boundary");
+        Solid(boundary, 30);
+        boundary.AddComponent<DestroyByBoundary>();
 
         // Lines 3 and 7 are of one length.
         TypeWriterEffect writer = Canvas<TypeWriterEffect>(false, "Pilot: Where am I?", "El: You dropped out near the cells.",
