@@ -254,9 +254,9 @@ namespace UnityEngine
                 {
                     Vector3 toCentre = collider.transform.position - ray.origin;
                     float along = Vector3.Dot(toCentre, ray.direction);
-                    float apart = Vector3.Dot(toCentre, toCentre) - along * along;
-                    bool outside = Vector3.Dot(toCentre, toCentre) >= collider.radius * collider.radius;
-                    if (outside && along >= 0 && apart < collider.radius * collider.radius && along < nearest)
+                    float squared = Vector3.Dot(toCentre, toCentre), radiusSquared = collider.radius * collider.radius;
+                    bool outside = squared >= radiusSquared;
+                    if (outside && along >= 0 && squared - along * along < radiusSquared && along < nearest)
                     {
                         nearest = along;
                         hit = collider;
