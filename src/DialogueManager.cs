@@ -14,9 +14,9 @@ public class DialogueManager : MonoBehaviour
 
     void Update()
     {
-        // GetButton repeats while held, so one long press can use up several sentences on
-        // consecutive frames.
-        if (Input.GetButton("Submit"))
+        // GetButtonDown is true only in the frame the button goes down, so each press shows one
+        // sentence however long it is held.
+        if (Input.GetButtonDown("Submit"))
         {
             DisplayNextSentence();
         }

@@ -221,8 +221,8 @@ public class JobTests
     [Fact]
     public void TheDialogueTriggerStartsAConversationThatEachSubmitCarriesOn()
     {
-        Start("Intro", "wait 0.1\nsend DialogueTrigger TriggerDialogue\npress Submit\npress Submit\npress Submit");
-        Assert.Contains(
+        Start("Intro", "wait 0.1\nsend DialogueTrigger TriggerDialogue\nhold Submit\nwait 0.1\nrelease Submit\npress Submit\npress Submit");
+        Assert.EndsWith(
             "log Starting Conversation with El\nlog Welcome aboard.\nlog Stay sharp out there.\nlog End of conversation.\n",
             Printed.Replace("\r", ""));
     }
