@@ -12,8 +12,7 @@ public class Title : MonoBehaviour
     public GameObject fadeOut;
     public GameObject menu;
     /// <summary>
-    /// 0 means closed, 1 open, 2 a short lock while toggling so one held press does not flip it
-    /// every frame.
+    /// 0 means closed, 1 open, 2 a short lock after each toggle, in which Jump is ignored.
     /// </summary>
     public int menuOpen;
 
@@ -42,7 +41,7 @@ public class Title : MonoBehaviour
             StartCoroutine(TheEnd());
         }
 
-        if (Input.GetButton("Jump"))
+        if (Input.GetButtonDown("Jump"))
         {
 
             if (menuOpen == 0)

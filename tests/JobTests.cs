@@ -10,7 +10,7 @@ public class JobTests
     [Fact]
     public void TitleOpensTheMenuOnJumpAndLoadsIntroTwoSecondsAfterSubmit1()
     {
-        Start("Title", "press Jump");
+        Start("Title", "hold Jump\nwait 0.3\nrelease Jump");
         Assert.NotNull(Find("Menu"));
         Play("wait 0.3\npress Jump\npress Submit1\nwait 1.9");
         Assert.Null(Find("Menu"));
