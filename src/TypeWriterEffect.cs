@@ -40,7 +40,7 @@ public class TypeWriterEffect : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        StartCoroutine(ShowText1());
+        StartCoroutine("ShowText1");
         marker = 1;
         nextplease = 0;
         i = 0;
@@ -74,8 +74,8 @@ public class TypeWriterEffect : MonoBehaviour
                 pilot.SetActive(false);
                 el.SetActive(true);
                 // ShowText2 resets i to 0 and sets nextplease to 2 only after its first delay.
-                StartCoroutine(ShowText2());
-                StopCoroutine(ShowText1());
+                StartCoroutine("ShowText2");
+                StopCoroutine("ShowText1");
             }
 
             else if (nextplease == 2)
@@ -83,14 +83,15 @@ public class TypeWriterEffect : MonoBehaviour
                 GetComponent<Text>().text = fullText2;
                 i = fullText2.Length + 1;
                 StartCoroutine(TwoToThree());
+                StopCoroutine("ShowText2");
             }
 
             else if (nextplease == 3)
             {
                 el.SetActive(false);
                 pilot.SetActive(true);
-                StartCoroutine(ShowText3());
-                StopCoroutine(ShowText2());
+                StartCoroutine("ShowText3");
+                StopCoroutine("ShowText2");
             }
 
             else if (nextplease == 4)
@@ -98,14 +99,15 @@ public class TypeWriterEffect : MonoBehaviour
                 GetComponent<Text>().text = fullText3;
                 i = fullText3.Length + 1;
                 StartCoroutine(ThreeToFour());
+                StopCoroutine("ShowText3");
             }
 
             else if (nextplease == 5)
             {
                 pilot.SetActive(false);
                 el.SetActive(true);
-                StartCoroutine(ShowText4());
-                StopCoroutine(ShowText3());
+                StartCoroutine("ShowText4");
+                StopCoroutine("ShowText3");
             }
 
             else if (nextplease == 6)
@@ -113,14 +115,15 @@ public class TypeWriterEffect : MonoBehaviour
                 GetComponent<Text>().text = fullText4;
                 i = fullText4.Length + 1;
                 StartCoroutine(FourToFive());
+                StopCoroutine("ShowText4");
             }
 
             else if (nextplease == 7)
             {
                 el.SetActive(false);
                 pilot.SetActive(true);
-                StartCoroutine(ShowText5());
-                StopCoroutine(ShowText4());
+                StartCoroutine("ShowText5");
+                StopCoroutine("ShowText4");
             }
 
             else if (nextplease == 8)
@@ -128,13 +131,14 @@ public class TypeWriterEffect : MonoBehaviour
                 GetComponent<Text>().text = fullText5;
                 i = fullText5.Length + 1;
                 StartCoroutine(FiveToSix());
+                StopCoroutine("ShowText5");
             }
             else if (nextplease == 9)
             {
                 pilot.SetActive(false);
                 el.SetActive(true);
-                StartCoroutine(ShowText6());
-                StopCoroutine(ShowText5());
+                StartCoroutine("ShowText6");
+                StopCoroutine("ShowText5");
             }
 
             else if (nextplease == 10)
@@ -142,6 +146,7 @@ public class TypeWriterEffect : MonoBehaviour
                 GetComponent<Text>().text = fullText6;
                 i = fullText6.Length + 1;
                 StartCoroutine(SixToSeven());
+                StopCoroutine("ShowText6");
             }
 
             else if (nextplease == 11)
@@ -150,8 +155,8 @@ public class TypeWriterEffect : MonoBehaviour
                 el.SetActive(true);
                 // The arrow is switched on here and nothing in this script switches it off.
                 arrow.SetActive(true);
-                StartCoroutine(ShowText7());
-                StopCoroutine(ShowText6());
+                StartCoroutine("ShowText7");
+                StopCoroutine("ShowText6");
             }
 
 
@@ -160,14 +165,15 @@ public class TypeWriterEffect : MonoBehaviour
                 GetComponent<Text>().text = fullText7;
                 i = fullText7.Length + 1;
                 StartCoroutine(SevenToEight());
+                StopCoroutine("ShowText7");
             }
 
             else if (nextplease == 13)
             {
                 pilot.SetActive(false);
                 el.SetActive(true);
-                StartCoroutine(ShowText8());
-                StopCoroutine(ShowText7());
+                StartCoroutine("ShowText8");
+                StopCoroutine("ShowText7");
             }
 
             else if (nextplease == 14)
@@ -175,6 +181,7 @@ public class TypeWriterEffect : MonoBehaviour
                 GetComponent<Text>().text = fullText8;
                 i = fullText8.Length + 1;
                 StartCoroutine(EndCanvas());
+                StopCoroutine("ShowText8");
             }
 
             else if (nextplease == 15)

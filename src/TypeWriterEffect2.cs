@@ -50,7 +50,7 @@ public class TypeWriterEffect2 : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        StartCoroutine(ShowText1());
+        StartCoroutine("ShowText1");
         marker = 1;
         nextplease = 0;
         i = 0;
@@ -76,8 +76,8 @@ public class TypeWriterEffect2 : MonoBehaviour
             {
                 pilot.SetActive(true);
                 el.SetActive(false);
-                StartCoroutine(ShowText2());
-                StopCoroutine(ShowText1());
+                StartCoroutine("ShowText2");
+                StopCoroutine("ShowText1");
             }
 
             else if (nextplease == 2)
@@ -85,14 +85,15 @@ public class TypeWriterEffect2 : MonoBehaviour
                 GetComponent<Text>().text = fullText2;
                 i = fullText2.Length + 1;
                 StartCoroutine(TwoToThree());
+                StopCoroutine("ShowText2");
             }
 
             else if (nextplease == 3)
             {
                 el.SetActive(true);
                 pilot.SetActive(false);
-                StartCoroutine(ShowText3());
-                StopCoroutine(ShowText2());
+                StartCoroutine("ShowText3");
+                StopCoroutine("ShowText2");
             }
 
             else if (nextplease == 4)
@@ -100,14 +101,15 @@ public class TypeWriterEffect2 : MonoBehaviour
                 GetComponent<Text>().text = fullText3;
                 i = fullText3.Length + 1;
                 StartCoroutine(ThreeToFour());
+                StopCoroutine("ShowText3");
             }
 
             else if (nextplease == 5)
             {
                 pilot.SetActive(true);
                 el.SetActive(false);
-                StartCoroutine(ShowText4());
-                StopCoroutine(ShowText3());
+                StartCoroutine("ShowText4");
+                StopCoroutine("ShowText3");
             }
 
             else if (nextplease == 6)
@@ -115,6 +117,7 @@ public class TypeWriterEffect2 : MonoBehaviour
                 GetComponent<Text>().text = fullText4;
                 i = fullText4.Length + 1;
                 StartCoroutine(FourToFive());
+                StopCoroutine("ShowText4");
             }
 
             else if (nextplease == 7)
@@ -125,9 +128,9 @@ public class TypeWriterEffect2 : MonoBehaviour
                 // text.
                 ship2.SetActive(true);
                 ship1.SetActive(false);
-                StopCoroutine(ShowText4());
+                StopCoroutine("ShowText4");
                 Destroy(music);
-                StartCoroutine(ShowText0());
+                StartCoroutine("ShowText0");
                 // This is set directly, so the next press is handled by the 99 branch.
                 nextplease = 99;
 
@@ -137,8 +140,8 @@ public class TypeWriterEffect2 : MonoBehaviour
             {
                 // Each press at 99 restarts ShowText5 and shows pilotAlert. ShowText5 moves to 8
                 // after its first delay.
-                StopCoroutine(ShowText0());
-                StartCoroutine(ShowText5());
+                StopCoroutine("ShowText0");
+                StartCoroutine("ShowText5");
                 pilotAlert.SetActive(true);
             }
 
@@ -147,13 +150,14 @@ public class TypeWriterEffect2 : MonoBehaviour
                 GetComponent<Text>().text = fullText5;
                 i = fullText5.Length + 1;
                 StartCoroutine(FiveToSix());
+                StopCoroutine("ShowText5");
             }
             else if (nextplease == 9)
             {
                 pilotAlert.SetActive(false);
                 el.SetActive(true);
-                StartCoroutine(ShowText6());
-                StopCoroutine(ShowText5());
+                StartCoroutine("ShowText6");
+                StopCoroutine("ShowText5");
             }
 
             else if (nextplease == 10)
@@ -162,13 +166,14 @@ public class TypeWriterEffect2 : MonoBehaviour
                 i = fullText6.Length + 1;
                 // DropOut waits dropOutTime and then sets 101 without a press.
                 StartCoroutine(DropOut());
+                StopCoroutine("ShowText6");
             }
 
             else if (nextplease == 101)
             {
                 // At 101 fullText0 replays and animationthing appears. SixToSeven waits 2.01 s
                 // before state 11.
-                StartCoroutine(ShowText0());
+                StartCoroutine("ShowText0");
                 el.SetActive(false);
                 animationthing.SetActive(true);
                 StartCoroutine(SixToSeven());
@@ -177,8 +182,8 @@ public class TypeWriterEffect2 : MonoBehaviour
             else if (nextplease == 11)
             {
                 pilotAlert.SetActive(true);
-                StartCoroutine(ShowText7());
-                StopCoroutine(ShowText6());
+                StartCoroutine("ShowText7");
+                StopCoroutine("ShowText6");
             }
 
 
@@ -187,6 +192,7 @@ public class TypeWriterEffect2 : MonoBehaviour
                 GetComponent<Text>().text = fullText7;
                 i = fullText7.Length + 1;
                 StartCoroutine(EndCanvas());
+                StopCoroutine("ShowText7");
             }
 
             else if (nextplease == 13)

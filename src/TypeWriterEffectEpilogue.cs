@@ -44,7 +44,7 @@ public class TypeWriterEffectEpilogue : MonoBehaviour
     {
         // The coroutine starts before the fields below are reset, but its first text update
         // happens in this same call, before any yield, so the resets still land before it resumes.
-        StartCoroutine(ShowText1());
+        StartCoroutine("ShowText1");
         marker = 1;
         nextplease = 0;
         i = 0;
@@ -81,36 +81,37 @@ public class TypeWriterEffectEpilogue : MonoBehaviour
             {
                 pilot.SetActive(true);
                 el.SetActive(false);
-                StartCoroutine(ShowText2());
-                // StopCoroutine with a fresh enumerator does not stop the running instance; the
-                // old loop ends only because i was pushed past its bound.
-                StopCoroutine(ShowText1());
+                StartCoroutine("ShowText2");
+                // The typing loops are started by name, so that StopCoroutine stops the running one.
+                StopCoroutine("ShowText1");
             }
             else if(nextplease == 2)
             {
                GetComponent<Text>().text = fullText2;
                i = fullText2.Length + 1;
                StartCoroutine(TwoToThree());
+               StopCoroutine("ShowText2");
             }
             else if(nextplease == 3)
             {
                 el.SetActive(true);
                 pilot.SetActive(false);
-                StartCoroutine(ShowText3());
-                StopCoroutine(ShowText2());
+                StartCoroutine("ShowText3");
+                StopCoroutine("ShowText2");
             }
             else if(nextplease == 4)
             {
                GetComponent<Text>().text = fullText3;
                i = fullText3.Length + 1;
                StartCoroutine(ThreeToFour());
+               StopCoroutine("ShowText3");
             }
             else if(nextplease == 5)
             {
                 pilot.SetActive(true);
                 el.SetActive(false);
-                StartCoroutine(ShowText4());
-                StopCoroutine(ShowText3());
+                StartCoroutine("ShowText4");
+                StopCoroutine("ShowText3");
                 portal.SetActive(true);
                 // ShipAnimation is started here and again from state 7; each one sets shipStart
                 // and moves to state 71 after portalWait.
@@ -121,6 +122,7 @@ public class TypeWriterEffectEpilogue : MonoBehaviour
                GetComponent<Text>().text = fullText4;
                i = fullText4.Length + 1;
                StartCoroutine(FourToFive());
+               StopCoroutine("ShowText4");
             }
             else if(nextplease == 7)
             {
@@ -137,45 +139,49 @@ public class TypeWriterEffectEpilogue : MonoBehaviour
                GetComponent<Text>().text = fullText5;
                i = fullText5.Length + 1;
                StartCoroutine(FiveToSix());
+               StopCoroutine("ShowText5");
             }
             else if(nextplease == 9)
             {
                 pilot.SetActive(false);
                 el.SetActive(true);
-                StartCoroutine(ShowText6());
-                StopCoroutine(ShowText5());
+                StartCoroutine("ShowText6");
+                StopCoroutine("ShowText5");
             }
             else if(nextplease == 10)
             {
                GetComponent<Text>().text = fullText6;
                i = fullText6.Length + 1;
                StartCoroutine(SixToSeven());
+               StopCoroutine("ShowText6");
             }
             else if(nextplease == 11)
             {
                 pilot.SetActive(false);
                 el.SetActive(true);
-                StartCoroutine(ShowText7());
-                StopCoroutine(ShowText6());
+                StartCoroutine("ShowText7");
+                StopCoroutine("ShowText6");
             }
             else if(nextplease == 12)
             {
              GetComponent<Text>().text = fullText7;
              i = fullText7.Length + 1;
              StartCoroutine(SevenToEight());    
+             StopCoroutine("ShowText7");
             }
             else if(nextplease == 13)
             {
                 pilot.SetActive(false);
                 el.SetActive(true);
-                StartCoroutine(ShowText8());
-                StopCoroutine(ShowText7());
+                StartCoroutine("ShowText8");
+                StopCoroutine("ShowText7");
             }
             else if(nextplease == 14)
             {
              GetComponent<Text>().text = fullText8;
              i = fullText8.Length + 1;
              StartCoroutine(EndCanvas());    
+             StopCoroutine("ShowText8");
             }
             else if(nextplease == 15)
             {

@@ -22,6 +22,7 @@ namespace UnityEngine
             public double until;
             public int frame;
             public bool done;
+            public string name;
         }
 
         static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
@@ -278,9 +279,9 @@ namespace UnityEngine
             }
         }
 
-        internal static void StartCoroutine(MonoBehaviour owner, IEnumerator body)
+        internal static void StartCoroutine(MonoBehaviour owner, IEnumerator body, string name = null)
         {
-            var routine = new Routine { owner = owner, body = body };
+            var routine = new Routine { owner = owner, body = body, name = name };
             routines.Add(routine);
             Step(routine);
         }
@@ -288,6 +289,15 @@ namespace UnityEngine
         internal static void StopCoroutine(IEnumerator body)
         {
             foreach (Routine routine in routines.Where(r => ReferenceEquals(r.body, body)))
+            {
+                routine.done = true;
+            }
+        }
+
+        /// <summary>Stops the owner's coroutines that were started by that method name.</summary>
+        internal static void StopCoroutine(MonoBehaviour owner, string name)
+        {
+            foreach (Routine routine in routines.Where(r => ReferenceEquals(r.owner, owner) && r.name == name))
             {
                 routine.done = true;
             }

@@ -4,6 +4,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 
 namespace UnityEngine
 {
@@ -141,6 +142,14 @@ namespace UnityEngine
 
         /// <summary>Stops the running instance routine, and nothing else.</summary>
         public void StopCoroutine(IEnumerator routine) => Engine.StopCoroutine(routine);
+
+        /// <summary>Starts this script's coroutine method of that name, which StopCoroutine(methodName) can stop.</summary>
+        public void StartCoroutine(string methodName) => Engine.StartCoroutine(this,
+            (IEnumerator)GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Invoke(this, null),
+            methodName);
+
+        /// <summary>Stops this script's coroutines that were started by that method name.</summary>
+        public void StopCoroutine(string methodName) => Engine.StopCoroutine(this, methodName);
     }
 
     public enum Space { World, Self }
