@@ -279,8 +279,8 @@ public class TypeWriterEffect : MonoBehaviour
             nextplease = 2;
         }
 
-        // The loop leaves i at Length + 1, so moving past this line takes a press.
-        if (i == fullText2.Length)
+        // The loop leaves i at Length + 1 once the whole line has been typed.
+        if (i == fullText2.Length + 1)
         {
             StartCoroutine(TwoToThree());
         }
@@ -288,9 +288,7 @@ public class TypeWriterEffect : MonoBehaviour
     IEnumerator ShowText3()
     {
 
-        // From here on the loop stops one character short. The full line appears only on a press,
-        // and the check below starts the step to the next state on its own.
-        for (i = 0; i < fullText3.Length; i++)
+        for (i = 0; i < fullText3.Length + 1; i++)
         {
             currentText = fullText3.Substring(0, i);
             GetComponent<Text>().text = currentText;
@@ -299,7 +297,7 @@ public class TypeWriterEffect : MonoBehaviour
             nextplease = 4;
         }
 
-        if (i == fullText3.Length)
+        if (i == fullText3.Length + 1)
         {
             StartCoroutine(ThreeToFour());
         }
@@ -307,7 +305,7 @@ public class TypeWriterEffect : MonoBehaviour
     IEnumerator ShowText4()
     {
 
-        for (i = 0; i < fullText4.Length; i++)
+        for (i = 0; i < fullText4.Length + 1; i++)
         {
             // The text is assigned after the frame yield, so each step shows one frame later than
             // in ShowText1 to ShowText3.
@@ -318,7 +316,7 @@ public class TypeWriterEffect : MonoBehaviour
             nextplease = 6;
         }
 
-        if (i == fullText4.Length)
+        if (i == fullText4.Length + 1)
         {
             StartCoroutine(FourToFive());
         }
@@ -326,7 +324,7 @@ public class TypeWriterEffect : MonoBehaviour
     IEnumerator ShowText5()
     {
 
-        for (i = 0; i < fullText5.Length; i++)
+        for (i = 0; i < fullText5.Length + 1; i++)
         {
             currentText = fullText5.Substring(0, i);
             yield return i;
@@ -335,7 +333,7 @@ public class TypeWriterEffect : MonoBehaviour
             nextplease = 8;
         }
 
-        if (i == fullText5.Length)
+        if (i == fullText5.Length + 1)
         {
             StartCoroutine(FiveToSix());
         }
@@ -344,7 +342,7 @@ public class TypeWriterEffect : MonoBehaviour
     IEnumerator ShowText6()
     {
 
-        for (i = 0; i < fullText6.Length; i++)
+        for (i = 0; i < fullText6.Length + 1; i++)
         {
             currentText = fullText6.Substring(0, i);
             yield return i;
@@ -353,7 +351,7 @@ public class TypeWriterEffect : MonoBehaviour
             nextplease = 10;
         }
 
-        if (i == fullText6.Length)
+        if (i == fullText6.Length + 1)
         {
             StartCoroutine(SixToSeven());
         }
@@ -361,7 +359,7 @@ public class TypeWriterEffect : MonoBehaviour
     IEnumerator ShowText7()
     {
 
-        for (i = 0; i < fullText7.Length; i++)
+        for (i = 0; i < fullText7.Length + 1; i++)
         {
             currentText = fullText7.Substring(0, i);
             yield return i;
@@ -370,7 +368,7 @@ public class TypeWriterEffect : MonoBehaviour
             nextplease = 12;
         }
 
-        if (i == fullText7.Length)
+        if (i == fullText7.Length + 1)
         {
             StartCoroutine(SevenToEight());
         }
@@ -378,7 +376,7 @@ public class TypeWriterEffect : MonoBehaviour
     IEnumerator ShowText8()
     {
 
-        for (i = 0; i < fullText8.Length; i++)
+        for (i = 0; i < fullText8.Length + 1; i++)
         {
             currentText = fullText8.Substring(0, i);
             yield return i;
@@ -387,7 +385,7 @@ public class TypeWriterEffect : MonoBehaviour
             nextplease = 14;
         }
 
-        if (i == fullText8.Length)
+        if (i == fullText8.Length + 1)
         {
             StartCoroutine(EndCanvas());
         }

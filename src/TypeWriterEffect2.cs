@@ -304,7 +304,7 @@ public class TypeWriterEffect2 : MonoBehaviour
             nextplease = 2;
         }
 
-        if (i == fullText2.Length)
+        if (i == fullText2.Length + 1)
         {
             StartCoroutine(TwoToThree());
         }
@@ -312,7 +312,7 @@ public class TypeWriterEffect2 : MonoBehaviour
     IEnumerator ShowText3()
     {
 
-        for (i = 0; i < fullText3.Length; i++)
+        for (i = 0; i < fullText3.Length + 1; i++)
         {
             currentText = fullText3.Substring(0, i);
             GetComponent<Text>().text = currentText;
@@ -321,7 +321,7 @@ public class TypeWriterEffect2 : MonoBehaviour
             nextplease = 4;
         }
 
-        if (i == fullText3.Length)
+        if (i == fullText3.Length + 1)
         {
             StartCoroutine(ThreeToFour());
         }
@@ -329,7 +329,7 @@ public class TypeWriterEffect2 : MonoBehaviour
     IEnumerator ShowText4()
     {
 
-        for (i = 0; i < fullText4.Length; i++)
+        for (i = 0; i < fullText4.Length + 1; i++)
         {
             currentText = fullText4.Substring(0, i);
             yield return i;
@@ -338,7 +338,7 @@ public class TypeWriterEffect2 : MonoBehaviour
             nextplease = 6;
         }
 
-        if (i == fullText4.Length)
+        if (i == fullText4.Length + 1)
         {
             StartCoroutine(FourToFive());
         }
@@ -346,7 +346,7 @@ public class TypeWriterEffect2 : MonoBehaviour
     IEnumerator ShowText5()
     {
 
-        for (i = 0; i < fullText5.Length; i++)
+        for (i = 0; i < fullText5.Length + 1; i++)
         {
             currentText = fullText5.Substring(0, i);
             yield return i;
@@ -355,7 +355,7 @@ public class TypeWriterEffect2 : MonoBehaviour
             nextplease = 8;
         }
 
-        if (i == fullText5.Length)
+        if (i == fullText5.Length + 1)
         {
             StartCoroutine(FiveToSix());
         }
@@ -364,7 +364,7 @@ public class TypeWriterEffect2 : MonoBehaviour
     IEnumerator ShowText6()
     {
 
-        for (i = 0; i < fullText6.Length; i++)
+        for (i = 0; i < fullText6.Length + 1; i++)
         {
             currentText = fullText6.Substring(0, i);
             yield return i;
@@ -373,7 +373,7 @@ public class TypeWriterEffect2 : MonoBehaviour
             nextplease = 10;
         }
 
-        if (i == fullText6.Length)
+        if (i == fullText6.Length + 1)
         {
             StartCoroutine(SixToSeven());
         }
@@ -381,7 +381,7 @@ public class TypeWriterEffect2 : MonoBehaviour
     IEnumerator ShowText7()
     {
 
-        for (i = 0; i < fullText7.Length; i++)
+        for (i = 0; i < fullText7.Length + 1; i++)
         {
             currentText = fullText7.Substring(0, i);
             yield return i;
@@ -390,7 +390,7 @@ public class TypeWriterEffect2 : MonoBehaviour
             nextplease = 12;
         }
 
-        if (i == fullText7.Length)
+        if (i == fullText7.Length + 1)
         {
             StartCoroutine(EndCanvas());
         }
@@ -398,7 +398,7 @@ public class TypeWriterEffect2 : MonoBehaviour
     IEnumerator ShowText8()
     {
 
-        for (i = 0; i < fullText8.Length; i++)
+        for (i = 0; i < fullText8.Length + 1; i++)
         {
             currentText = fullText8.Substring(0, i);
             yield return i;
@@ -407,7 +407,7 @@ public class TypeWriterEffect2 : MonoBehaviour
             nextplease = 14;
         }
 
-        if (i == fullText8.Length)
+        if (i == fullText8.Length + 1)
         {
             StartCoroutine(EndCanvas());
         }

@@ -269,7 +269,7 @@ public class TypeWriterEffectEpilogue : MonoBehaviour
             yield return new WaitForSeconds(delay);
             nextplease = 2;
         }
-        if(i == fullText2.Length)
+        if(i == fullText2.Length + 1)
         {
             StartCoroutine(TwoToThree());
         }
@@ -277,9 +277,7 @@ public class TypeWriterEffectEpilogue : MonoBehaviour
 
     private IEnumerator ShowText3()
     {
-        // Stops before Length, so the last character is never typed by this loop; the full text
-        // appears only through the Submit1 skip.
-        for(i = 0; i < fullText3.Length ; i++)
+        for(i = 0; i < fullText3.Length + 1; i++)
         {
             currentText = fullText3.Substring(0, i);
             GetComponent<Text>().text = currentText;
@@ -287,7 +285,7 @@ public class TypeWriterEffectEpilogue : MonoBehaviour
             yield return new WaitForSeconds(delay);
             nextplease = 4;
         }
-        if(i == fullText3.Length)
+        if(i == fullText3.Length + 1)
         {
             StartCoroutine(ThreeToFour());
         }
@@ -295,7 +293,7 @@ public class TypeWriterEffectEpilogue : MonoBehaviour
 
     private IEnumerator ShowText4()
     {
-        for(i = 0; i < fullText4.Length; i++)
+        for(i = 0; i < fullText4.Length + 1; i++)
         {
             currentText = fullText4.Substring(0, i);
             yield return i;
@@ -303,7 +301,7 @@ public class TypeWriterEffectEpilogue : MonoBehaviour
             yield return new WaitForSeconds(delay);
             nextplease = 6;
         }
-        if(i == fullText4.Length)
+        if(i == fullText4.Length + 1)
         {
             StartCoroutine(FourToFive());
         }
@@ -311,7 +309,7 @@ public class TypeWriterEffectEpilogue : MonoBehaviour
 
     private IEnumerator ShowText5()
     {
-        for(i = 0; i < fullText5.Length; i++)
+        for(i = 0; i < fullText5.Length + 1; i++)
         {
             currentText = fullText5.Substring(0, i);
             yield return i;
@@ -319,7 +317,7 @@ public class TypeWriterEffectEpilogue : MonoBehaviour
             yield return new WaitForSeconds(delay);
             nextplease = 8;
         }
-        if(i == fullText5.Length)
+        if(i == fullText5.Length + 1)
         {
             StartCoroutine(FiveToSix());
         }
@@ -327,7 +325,7 @@ public class TypeWriterEffectEpilogue : MonoBehaviour
 
     private IEnumerator ShowText6()
     {
-        for(i = 0; i < fullText6.Length; i++)
+        for(i = 0; i < fullText6.Length + 1; i++)
         {
             currentText = fullText6.Substring(0, i);
             yield return i;
@@ -335,7 +333,7 @@ public class TypeWriterEffectEpilogue : MonoBehaviour
             yield return new WaitForSeconds(delay);
             nextplease = 10;
         }
-        if(i == fullText6.Length)
+        if(i == fullText6.Length + 1)
         {
             StartCoroutine(SixToSeven());
         }
@@ -343,7 +341,7 @@ public class TypeWriterEffectEpilogue : MonoBehaviour
 
     private IEnumerator ShowText7()
     {
-        for(i = 0; i < fullText7.Length; i++)
+        for(i = 0; i < fullText7.Length + 1; i++)
         {
             currentText = fullText7.Substring(0, i);
             yield return i;
@@ -351,7 +349,7 @@ public class TypeWriterEffectEpilogue : MonoBehaviour
             yield return new WaitForSeconds(delay);
             nextplease = 12;
         }
-        if(i == fullText7.Length)
+        if(i == fullText7.Length + 1)
         {
             StartCoroutine(SevenToEight());
         }
@@ -359,7 +357,7 @@ public class TypeWriterEffectEpilogue : MonoBehaviour
 
     private IEnumerator ShowText8()
     {
-        for(i = 0; i < fullText8.Length; i++)
+        for(i = 0; i < fullText8.Length + 1; i++)
         {
             currentText = fullText8.Substring(0, i);
             yield return i;
@@ -367,7 +365,7 @@ public class TypeWriterEffectEpilogue : MonoBehaviour
             yield return new WaitForSeconds(delay);
             nextplease = 14;
         }
-        if(i == fullText8.Length)
+        if(i == fullText8.Length + 1)
         {
             StartCoroutine(EndCanvas());
         }
