@@ -248,8 +248,10 @@ public class TypeWriterEffect2 : MonoBehaviour
 
     IEnumerator SixToSeven()
     {
-        // A press within 2.01 s of entering 101 only restarts this sequence.
+        // A press within 2.01 s of entering 101 only restarts this sequence. The replay of
+        // fullText0 stops here, so that it cannot type over line 7 or go back to 99.
         yield return new WaitForSeconds(2.01f);
+        StopCoroutine("ShowText0");
         nextplease = 11;
     }
 
@@ -269,9 +271,10 @@ public class TypeWriterEffect2 : MonoBehaviour
             yield return i;
             yield return new WaitForSeconds(delay);
 
-            if (i == fullText0.Length)
+            if (i == fullText0.Length && nextplease != 101)
             {
-                // Reaching the last character of fullText0 leads to state 99 without a press.
+                // Reaching the last character of fullText0 leads to state 99 without a press; its
+                // replay at 101 leaves the state to SixToSeven.
                 StartCoroutine(ZeroToWTF());
             }
         }
@@ -375,7 +378,7 @@ public class TypeWriterEffect2 : MonoBehaviour
 
         if (i == fullText6.Length + 1)
         {
-            StartCoroutine(SixToSeven());
+            StartCoroutine(DropOut());
         }
     }
     IEnumerator ShowText7()

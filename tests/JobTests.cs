@@ -7,6 +7,8 @@ public class JobTests
 {
     static GameController Controller => Get<GameController>("GameController");
 
+    static string Shown => Get<UnityEngine.UI.Text>("Text").text;
+
     [Fact]
     public void TitleOpensTheMenuOnJumpAndLoadsIntroTwoSecondsAfterSubmit1()
     {
@@ -33,21 +35,30 @@ public class JobTests
         Assert.Null(Find("FaceEl"));
         Assert.NotNull(Find("FaceEl3"));
 
-        Play("wait 2.3\npress Submit1\nwait 2\npress Submit1\nwait 0.5\npress Submit1\nwait 2\npress Submit1\nwait 2\npress Submit1");
+        Play("wait 1.6\npress Submit1\nwait 2\npress Submit1\nwait 2\npress Submit1\nwait 2\npress Submit1");
         TypeWriterEffect2 writer = Get<TypeWriterEffect2>("Text");
         Assert.Equal(99, writer.nextplease);
         Assert.NotNull(Find("Ship2"));
         Assert.Null(Find("Ship1"));
         Assert.True(writer.music == null);
 
-        Play("wait 2\npress Submit1");
+        // A press while the interlude still types hands over to line 5, which types alone and out.
+        Play("wait 0.1\npress Submit1\nwait 0.12");
+        Assert.StartsWith(Shown, writer.fullText5);
+        Play("wait 2.1");
         Assert.NotNull(Find("PilotAlert"));
-        Play("wait 2\npress Submit1\nwait 0.5\npress Submit1\nwait 1.5");
+        Assert.Equal(9, writer.nextplease);
+        Assert.Equal(writer.fullText5, Shown);
+        // Line 6, typed out without a press, drops out dropOutTime later.
+        Play("press Submit1\nwait 2.4");
         Assert.Equal(101, writer.nextplease);
-        Play("press Submit1");
+        // The interlude's replay ends within the animation and leaves the state to it.
+        Play("press Submit1\nwait 1");
         Assert.NotNull(Find("Animation"));
-        Play("wait 2.5\npress Submit1\nwait 2");
+        Assert.Equal(101, writer.nextplease);
+        Play("wait 1.1\npress Submit1\nwait 1.4");
         Assert.Equal(13, writer.nextplease);
+        Assert.Equal(writer.fullText7, Shown);
 
         Play("press Submit1");
         Assert.NotNull(Find("Fade"));
@@ -63,7 +74,7 @@ public class JobTests
         Assert.False(Get<PlayerController>("Player").enabled);
         Assert.False(Get<PlayerBehaviour>("Player").enabled);
         Assert.NotNull(Find("Pilot"));
-        Assert.StartsWith("Pilot", Get<UnityEngine.UI.Text>("Text").text);
+        Assert.StartsWith("Pilot", Shown);
         Play("wait 1.6");
         Assert.Null(Find("FadeIn"));
 
@@ -187,7 +198,9 @@ public class JobTests
     [Fact]
     public void EpilogueShowsThePortalPushesTheShipAwayAndLoadsVictory()
     {
-        Start("Epilogue", "wait 2\npress Submit1\nwait 2\npress Submit1\nwait 0.5\npress Submit1\nwait 2\npress Submit1");
+        Start("Epilogue", "wait 2\npress Submit1\nwait 2\npress Submit1\nwait 2");
+        Assert.Equal(Get<TypeWriterEffectEpilogue>("Text").fullText3, Shown);
+        Play("press Submit1");
         Assert.NotNull(Find("Portal"));
         Assert.Null(Find("EndFade"));
         Play("wait 1.1");

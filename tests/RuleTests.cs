@@ -28,16 +28,20 @@ public class DialogueRules
     [Fact]
     public void TheIntroDropsOutDropOutTimeAfterLineSixAndGoesOn2SecondsAfterTheAnimation()
     {
-        Start("Intro", "wait 3.5\npress Submit1\nwait 2\npress Submit1\nwait 0.5\npress Submit1\nwait 2\npress Submit1\n" +
-            "wait 2\npress Submit1\nwait 2\npress Submit1\nwait 2\npress Submit1\nwait 0.5\npress Submit1\nwait 0.9");
+        Start("Intro", "wait 3\npress Submit1\nwait 2\npress Submit1\nwait 2\npress Submit1\nwait 2\npress Submit1\n" +
+            "wait 0.5\npress Submit1\nwait 2.2\npress Submit1\nwait 0.5\npress Submit1\nwait 0.9");
         TypeWriterEffect2 writer = Get<TypeWriterEffect2>("Text");
         Assert.Equal(10, writer.nextplease);
         Play("wait 0.2");
         Assert.Equal(101, writer.nextplease);
+        // A replay of the interlude that outlasts the animation stops with it.
+        writer.fullText0 = new string('.', 40);
         Play("press Submit1\nwait 1.9");
         Assert.NotEqual(11, writer.nextplease);
         Play("wait 0.2");
         Assert.Equal(11, writer.nextplease);
+        Play("wait 1\npress Submit1\nwait 1.4");
+        Assert.Equal(13, writer.nextplease);
     }
 }
 
