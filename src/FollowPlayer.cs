@@ -21,15 +21,14 @@ public class FollowPlayer : MonoBehaviour
         homingMine = GetComponent<Rigidbody>();
     }
 
-    // Update is called once per frame
-    void Update()
+    // FixedUpdate runs on physics ticks, so the push does not depend on the frame rate
+    void FixedUpdate()
     {
         // Outside the range no force is added, but the Rigidbody keeps any speed it already has.
         if (Vector3.Distance(transform.position, playerToFollow.position) < distanceToStop)
         {
             direction = playerToFollow.position - transform.position;
-            // ForceMode.Force in Update makes the push depend on frame rate, and a steady force
-            // keeps accelerating the mine unless drag holds it back.
+            // A steady force keeps accelerating the mine unless drag holds it back.
             homingMine.AddForce(direction.normalized * speed, ForceMode.Force);
         }
     }

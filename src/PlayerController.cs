@@ -78,9 +78,9 @@ public class PlayerController : MonoBehaviour
 
         PlayerBehaviour mouseRotation = GetComponent<PlayerBehaviour>();
 
-        // Dead zone of about 0.1 on each axis keeps stick drift from hiding the cursor or turning
-        // the ship.
-        if (xMove < -0.1f || xMove > 0.1f || yMove < -0.11f || yMove > 0.1f)
+        // Dead zone of 0.1 on each axis keeps stick drift from hiding the cursor or turning the
+        // ship.
+        if (xMove < -0.1f || xMove > 0.1f || yMove < -0.1f || yMove > 0.1f)
         {
             Cursor.visible = false;
             // Stick input takes over aiming from the mouse script until the mouse moves again.
@@ -117,8 +117,7 @@ public class PlayerController : MonoBehaviour
         );
 
 
-        // Uses the signed sum, so opposite diagonals such as (1, -1) give zero speed.
-        animator.SetFloat("Speed", Mathf.Abs(yMove + xMove));
+        animator.SetFloat("Speed", Mathf.Abs(yMove) + Mathf.Abs(xMove));
 
 
 
