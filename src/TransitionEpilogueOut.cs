@@ -36,6 +36,7 @@ public class TransitionEpilogueOut : MonoBehaviour
             yield return null;
             t += Time.deltaTime / aTime;
         }
+        gameObject.GetComponent<Renderer>().material.color = new Color(1, 1, 1, aValue);
     }
 
     IEnumerator EndIntro()

@@ -36,6 +36,7 @@ public class TransitionL1In : MonoBehaviour
             yield return null;
             t += Time.deltaTime / aTime;
         }
+        gameObject.GetComponent<Renderer>().material.color = new Color(1, 1, 1, aValue);
     }
 
     IEnumerator DestroyThis()

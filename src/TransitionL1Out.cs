@@ -35,6 +35,7 @@ public class TransitionL1Out : MonoBehaviour
             yield return null;
             t += Time.deltaTime / aTime;
         }
+        gameObject.GetComponent<Renderer>().material.color = new Color(1, 1, 1, aValue);
     }
 
     IEnumerator EndLevel1()

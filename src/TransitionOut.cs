@@ -23,14 +23,14 @@ public class TransitionOut : MonoBehaviour
     {
         float alpha = gameObject.GetComponent<Renderer>().material.color.a;
         // t advances by deltaTime/aTime, so the fade spans about aTime seconds; with aTime 2 at 60
-        // fps each step adds about 0.008. The loop stops before t reaches 1, so the final alpha
-        // may fall slightly short of aValue.
+        // fps each step adds about 0.008.
         for (float t = 0.0f; t < 1.0f; t += Time.deltaTime / aTime)
         {
             Color newColor = new Color(1, 1, 1, Mathf.Lerp(alpha, aValue, t));
             gameObject.GetComponent<Renderer>().material.color = newColor;
             yield return null;
         }
+        gameObject.GetComponent<Renderer>().material.color = new Color(1, 1, 1, aValue);
 
     }
 }

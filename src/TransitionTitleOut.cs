@@ -35,6 +35,7 @@ public class TransitionTitleOut : MonoBehaviour
             yield return null;
             t += Time.deltaTime / aTime;
         }
+        gameObject.GetComponent<Renderer>().material.color = new Color(1, 1, 1, aValue);
     }
 
     IEnumerator EndIntro()
