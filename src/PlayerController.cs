@@ -147,8 +147,9 @@ public class PlayerController : MonoBehaviour
             }
         }
 
-        // rotation.z here is a quaternion component, not an angle in degrees.
-        child.transform.rotation = Quaternion.Euler(90, 0, gameObject.transform.rotation.z * (-1));
+        // The ship's roll in degrees; at its pitch of 90 the heading lies in yaw, so the child keeps
+        // facing north.
+        child.transform.rotation = Quaternion.Euler(90, 0, gameObject.transform.rotation.eulerAngles.z * (-1));
 
 
     }
