@@ -59,7 +59,7 @@ public class EnemyControl2 : MonoBehaviour
                 // Fires only while circling; the shot takes the body's rotation so
                 // EnemyShotControl sends it along transform.up.
                 Instantiate(bulletShot, transform.position - (transform.up * distance), enemy.rotation);
-                StartCoroutine(dv());
+                StartCoroutine(delayReset());
             }
         }
     }
@@ -78,7 +78,7 @@ public class EnemyControl2 : MonoBehaviour
     /// <summary>
     /// Each reload waits a random time between delayMin and delayMax seconds.
     /// </summary>
-    IEnumerator dv()
+    IEnumerator delayReset()
     {
         yield return new WaitForSeconds(Random.Range(delayMin, delayMax));
         shotDelay = 0;

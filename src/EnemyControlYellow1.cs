@@ -47,7 +47,7 @@ public class EnemyControlYellow1 : MonoBehaviour
             {
                 shotDelay = 1;
                 Instantiate(bulletShot, transform.position - (transform.up * distance), enemy.rotation);
-                StartCoroutine(dw());
+                StartCoroutine(delayReset());
             }
         }
     }
@@ -63,7 +63,7 @@ public class EnemyControlYellow1 : MonoBehaviour
         }
     }
 
-    IEnumerator dw()
+    IEnumerator delayReset()
     {
         yield return new WaitForSeconds(Random.Range(delayMin, delayMax));
         shotDelay = 0;

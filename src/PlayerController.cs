@@ -132,7 +132,7 @@ public class PlayerController : MonoBehaviour
                 // Spawned behind transform.up because the sprite faces along negative up after the
                 // 90 degree X tilt.
                 Instantiate(bulletShot, transform.position - (transform.up * distance), bulletShot.rotation);
-                StartCoroutine(du());
+                StartCoroutine(delayReset());
             }
 
         }
@@ -143,7 +143,7 @@ public class PlayerController : MonoBehaviour
             {
                 shotDelay = 1;
                 Instantiate(bulletShot, transform.position - (transform.up * distance), bulletShot.rotation);
-                StartCoroutine(du());
+                StartCoroutine(delayReset());
             }
         }
 
@@ -245,7 +245,7 @@ public class PlayerController : MonoBehaviour
         invincible = false;
     }
 
-    IEnumerator du()
+    IEnumerator delayReset()
     {
         yield return new WaitForSeconds(0.3f);
         shotDelay = 0;

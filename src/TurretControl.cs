@@ -46,7 +46,7 @@ public class TurretControl : MonoBehaviour
                 // The shot spawns distance units along local -up, which the 90 degree tilt above
                 // aims toward the player.
                 Instantiate(bulletShot, transform.position - transform.up * distance, enemy.rotation);
-                StartCoroutine(dx());
+                StartCoroutine(delayReset());
             }
 
         }
@@ -63,7 +63,7 @@ public class TurretControl : MonoBehaviour
         }
     }
 
-    IEnumerator dx()
+    IEnumerator delayReset()
     {
         yield return new WaitForSeconds(Random.Range(delayMin, delayMax));
         shotDelay = 0;
