@@ -26,30 +26,30 @@ public class CrossHairFollow : MonoBehaviour
     private void Update()
     {
         Vector2 mouseLoc = Input.mousePosition;
-        Ray r = _camera.ScreenPointToRay(Input.mousePosition);
-        Quaternion rot = Quaternion.LookRotation(r.direction);
+        Ray ray = _camera.ScreenPointToRay(Input.mousePosition);
+        Quaternion toRotation = Quaternion.LookRotation(ray.direction);
 
         if (isInstant)
         {
-            transform.rotation = rot;
+            transform.rotation = toRotation;
         }
 
         else
         {
-            Quaternion a = transform.rotation;
-            float b = Quaternion.Angle(a, rot);
+            Quaternion fromRotation = transform.rotation;
+            float toRotationAngle = Quaternion.Angle(fromRotation, toRotation);
 
-            if (b > 0f)
+            if (toRotationAngle > 0f)
             {
-                // Dividing by the remaining angle b makes each step a fixed number of degrees:
+                // Dividing by the remaining angle makes each step a fixed number of degrees:
                 // speed 5 gives 900 degrees per second, about 15 per frame at 60 fps.
                 transform.rotation = Quaternion
-                    .Slerp(a, rot, rotationSpeed * 180f * Time.deltaTime / b);
+                    .Slerp(fromRotation, toRotation, rotationSpeed * 180f * Time.deltaTime / toRotationAngle);
             }
 
             else
             {
-                transform.rotation = rot;
+                transform.rotation = toRotation;
             }
 
             // Pitch is pinned at 90 and roll at 0, so only yaw follows the cursor.
