@@ -15,8 +15,7 @@ public class FaceNorth : MonoBehaviour
         Vector2 mouseLoc = Input.mousePosition;
 
         // Each frame pitch is forced to 90, while yaw and roll are kept from the current rotation.
-        Quaternion transformShenanigans = Quaternion.Euler(90, this.transform.rotation.eulerAngles.y, this.transform.rotation.eulerAngles.z);
-        this.transform.rotation = transformShenanigans;
+        this.transform.rotation = Quaternion.Euler(90, this.transform.rotation.eulerAngles.y, this.transform.rotation.eulerAngles.z);
 
     }
 }

@@ -67,7 +67,7 @@ public class GameController : MonoBehaviour
             Cursor.visible = false;
             // Runs once: after Destroy the player reference compares as null, so later frames
             // skip this branch.
-            GameObject killPlayer = Instantiate(instantiator, player.transform.position, player.transform.rotation);
+            Instantiate(instantiator, player.transform.position, player.transform.rotation);
             Destroy(player);
             StartCoroutine(Transitor2());
         }
