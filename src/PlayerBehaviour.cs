@@ -90,7 +90,7 @@ public class PlayerBehaviour : MonoBehaviour
             {
                 shotDelay = 1f;
                 // The shot spawns distance units behind the transform's up axis.
-                GameObject bulletInst = Instantiate(bulletShot, transform.position - transform.up * distance, transform.rotation);
+                Instantiate(bulletShot, transform.position - transform.up * distance, transform.rotation);
                 StartCoroutine(delayReset());
             }
         }
