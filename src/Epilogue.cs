@@ -25,7 +25,7 @@ public class Epilogue : MonoBehaviour
         // Input is ignored until Wait sets change, so an early press cannot skip the scene.
         if(change == 1)
         {
-            if(Input.GetButton ("Submit"+""+1))
+            if(Input.GetButton ("Submit1"))
             {
                 SceneManager.LoadScene("Victory");
             }

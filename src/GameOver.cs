@@ -13,7 +13,7 @@ public class GameOver : MonoBehaviour
     void Update()
     {
         // Submit1 restarts Level1 and Cancel quits; Application.Quit has no effect in the editor.
-        if(Input.GetButton ("Submit"+""+1))
+        if(Input.GetButton ("Submit1"))
         {
             SceneManager.LoadScene("Level1");
         }
