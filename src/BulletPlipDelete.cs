@@ -12,6 +12,6 @@ public class BulletPlipDelete : MonoBehaviour
     void Update()
     {
         // The object is removed about 1.5 seconds after its first Update.
-        Destroy((gameObject), 1.5f);
+        Destroy(gameObject, 1.5f);
     }
 }

@@ -107,25 +107,25 @@ public class PlayerBehaviour : MonoBehaviour
             Vector3 upMovement = new Vector3(0f, 0f, 1f);
             // VelocityChange ignores mass and adds playerSpeed to the velocity every frame the key
             // is held, so speed keeps building.
-            rb.AddForce((upMovement.normalized) * playerSpeed, ForceMode.VelocityChange);
+            rb.AddForce(upMovement.normalized * playerSpeed, ForceMode.VelocityChange);
         }
         if(Input.GetKey(KeyCode.S))
         {
             Cursor.visible = true;
             Vector3 downMovement = new Vector3(0f, 0f, -1f);
-            rb.AddForce((downMovement.normalized) * playerSpeed, ForceMode.VelocityChange);
+            rb.AddForce(downMovement.normalized * playerSpeed, ForceMode.VelocityChange);
         }
         if(Input.GetKey(KeyCode.A))
         {
             Cursor.visible = true;
             Vector3 leftMovement = new Vector3(-1f, 0f, 0f);
-            rb.AddForce((leftMovement.normalized) * playerSpeed, ForceMode.VelocityChange);
+            rb.AddForce(leftMovement.normalized * playerSpeed, ForceMode.VelocityChange);
         }
         if(Input.GetKey(KeyCode.D))
         {
             Cursor.visible = true;
             Vector3 rightMovement = new Vector3(1f, 0f, 0f);
-            rb.AddForce((rightMovement.normalized) * playerSpeed, ForceMode.VelocityChange);
+            rb.AddForce(rightMovement.normalized * playerSpeed, ForceMode.VelocityChange);
         }
     }
 
