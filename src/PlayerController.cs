@@ -86,7 +86,7 @@ public class PlayerController : MonoBehaviour
             // Stick input takes over aiming from the mouse script until the mouse moves again.
             mouseRotation.enabled = false;
 
-            Vector3 move = new Vector3(Input.GetAxis("xMove"), 0, Input.GetAxis("yMove"));
+            Vector3 move = new Vector3(xMove, 0, yMove);
 
             // VelocityChange adds speed every physics tick regardless of mass, so drag on the
             // Rigidbody is what caps top speed.
@@ -149,7 +149,7 @@ public class PlayerController : MonoBehaviour
 
         // The ship's roll in degrees; at its pitch of 90 the heading lies in yaw, so the child keeps
         // facing north.
-        child.transform.rotation = Quaternion.Euler(90, 0, gameObject.transform.rotation.eulerAngles.z * (-1));
+        child.transform.rotation = Quaternion.Euler(90, 0, -transform.rotation.eulerAngles.z);
 
 
     }
