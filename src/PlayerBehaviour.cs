@@ -130,14 +130,14 @@ public class PlayerBehaviour : MonoBehaviour
     }
 
     /// <summary>
-    /// Returns Movement if any key in the list is held, and zero for an empty list.
+    /// Returns movement if any key in the list is held, and zero for an empty list.
     /// </summary>
-    private Vector3 MoveIfPressed(List<KeyCode> keyList, Vector3 Movement)
+    private Vector3 MoveIfPressed(List<KeyCode> keyList, Vector3 movement)
     {
         foreach(KeyCode key in keyList)
         {
             if(Input.GetKey(key))
-                return Movement;
+                return movement;
         }
         return Vector3.zero;
     }
