@@ -49,7 +49,7 @@ public class EnemyControl2 : MonoBehaviour
             transform.LookAt(playerToFollow);
             // Orbits about the world Y axis at speed * 50 degrees per second; speed 2 gives 100
             // degrees a second.
-            transform.RotateAround(playerToFollow.transform.position, new Vector3(0, 1, 0), speed * 50 * Time.deltaTime);
+            transform.RotateAround(playerToFollow.transform.position, Vector3.up, speed * 50 * Time.deltaTime);
             transform.LookAt(playerToFollow);
             enemy.transform.Rotate(90, 0, 0, Space.World);
 

@@ -25,7 +25,7 @@ namespace UnityEngine
         public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
 
         public static Vector3 zero => new Vector3(0, 0, 0);
-        internal static Vector3 up => new Vector3(0, 1, 0);
+        public static Vector3 up => new Vector3(0, 1, 0);
 
         internal Num.Vector3 N => new Num.Vector3(x, y, z);
         internal static Vector3 From(Num.Vector3 v) => new Vector3(v.X, v.Y, v.Z);
